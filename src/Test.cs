@@ -205,6 +205,9 @@ public class Test : MonoBehaviour
     }
     public void InitLeaderboards()
     {
+        m_Leaderboards = System.Array.ConvertAll(Leaderboards, name => new Leaderboard_t(name));
+        m_callResultFindLeaderboard = CallResult<LeaderboardFindResult_t>.Create(OnFindLeaderboard);
+        FindLeaderboards(0);
     }
 
     /// <summary>
@@ -249,9 +252,9 @@ public class Test : MonoBehaviour
     private void FindLeaderboards(int index)
     {
         MonoBehaviour.print("FindLeaderboards");
-        if (index > m_Leaderboards.Length)
+        if (index >= m_Leaderboards.Length)
         {
-            Debug.LogWarning("SteamLeaderboards Script Internal Error - index > m_Leaderboards.Length in FindLeaderboards.");
+            Debug.LogWarning("SteamLeaderboards Script Internal Error - index >= m_Leaderboards.Length in FindLeaderboards.");
             return;
         }
 

@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Notification : MonoBehaviour {
+
+    public void showNotification(string text)
+    {
+        GetComponent<Text>().text = text;
+    }
+}
