@@ -53,7 +53,7 @@ public class AchievementTests : Session
     public void TheToDoListShowsEachAchievementWithItsIconOrTheLock()
     {
         Achievements.UnlockAchievment("ReachStage2");
-        Find<ButtonManager>("ButtonManager").goToDoList();
+        Buttons.goToDoList();
         Frames(1);
         var list = Find<ToDoList>("ToDoList(Clone)");
         var second = GameObject.Find("ToDoListItem1").GetComponent<ToDoListItem>();
@@ -72,7 +72,7 @@ public class AchievementTests : Session
         ComicScreen.UnlockComic(3);
         Assert.Equal("Comic Page Unlocked!", Notification.text);
         Assert.Equal(1, PlayerPrefs.GetInt("comic3"));
-        Find<ButtonManager>("ButtonManager").goComicScreen();
+        Buttons.goComicScreen();
         Frames(1);
         Assert.Equal("Comic: Page 4/20", Find<Text>("ComicTitleText").text);
         Assert.Equal("comic4", Find<RawImage>("ComicSprite").texture.name);
@@ -87,7 +87,7 @@ public class AchievementTests : Session
     [Fact]
     public void TheComicScreenWrapsShowsLockedHintsAndCountsAdsWhenClosedAfterANewPage()
     {
-        var buttons = Find<ButtonManager>("ButtonManager");
+        var buttons = Buttons;
         buttons.goComicScreen();
         Frames(1);
         var comic = Find<ComicScreen>("ComicScreen(Clone)");

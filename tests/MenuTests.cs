@@ -4,8 +4,6 @@ using Xunit;
 
 public class MenuTests : Session
 {
-    ButtonManager Buttons => Find<ButtonManager>("ButtonManager");
-
     [Fact]
     public void MenuStartShowsHighscoreAndTheDownsizePopupOnceAfterAFormWasLost()
     {

@@ -5,8 +5,6 @@ using Xunit;
 
 public class ScreenTests : Session
 {
-    ButtonManager Buttons => Find<ButtonManager>("ButtonManager");
-
     [Fact]
     public void EnemyInfoPagesBothWaysAndClosingUnpausesUnlessTheGameIsLost()
     {

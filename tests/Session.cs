@@ -36,6 +36,8 @@ public abstract class Session
         Frames(1);
     }
 
+    protected static ButtonManager Buttons => Find<ButtonManager>("ButtonManager");
+
     protected static T Find<T>(string name) => GameObject.Find(name).GetComponent<T>();
 
     protected static string Logged(Action action)

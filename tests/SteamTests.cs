@@ -49,7 +49,7 @@ public class SteamTests : Session
     [Fact]
     public void ButtonsOpenTheOverlayAndAConnectedPlayerReopensTheLeaderboardOnlyAfterAClick()
     {
-        var buttons = Find<ButtonManager>("ButtonManager");
+        var buttons = Buttons;
         buttons.showAchievements();
         Assert.Equal("Achievements", SteamFriends.overlay);
         Assert.Contains("Steam Overlay has been activated", Logged(() => Frames(1)));
