@@ -28,9 +28,9 @@ public class ComicScreen : MonoBehaviour {
         if (GameController.newComicUnlocked != -1)
         {
 
-            // newComicUnlocked holds the unlocked index minus one (see UnlockComic), so adding 2
-            // gives the 1-based page. Unlocking index 3 stores 2, which shows page 4.
-            comicDisplaying = GameController.newComicUnlocked + 2;
+            // newComicUnlocked holds the unlocked index (see UnlockComic), so adding 1 gives the
+            // 1-based page. Unlocking index 3 stores 3, which shows page 4.
+            comicDisplaying = GameController.newComicUnlocked + 1;
         }
         updateDisplay();
     }
@@ -103,8 +103,8 @@ public class ComicScreen : MonoBehaviour {
         // Pages already unlocked are ignored, so repeat calls neither notify nor save.
         if (!comicsUnlocked[i])
         {
-            // Stored as the index minus one. Start adds 2 to get the 1-based page.
-            GameController.newComicUnlocked = i-1;
+            // Stored as the index. Start adds 1 to get the 1-based page.
+            GameController.newComicUnlocked = i;
             print("Comic unlocked " +  GameController.newComicUnlocked);
             GameObject.Find("Notification").GetComponent<Notification>().showNotification("Comic Page Unlocked!");
             comicsUnlocked[i] = true;

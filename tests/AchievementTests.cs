@@ -105,13 +105,14 @@ public class AchievementTests : Session
         comic.destroyMenu();
         Assert.Null(GameObject.Find("UpgradeScreen(Clone)"));
         Assert.Equal(0, EvolutionScreen.adCounter);
-        for (int page = 1; page <= 2; page++)
+        for (int page = 0; page <= 1; page++)
         {
             ComicScreen.UnlockComic(page);
             buttons.goComicScreen();
             Frames(1);
+            Assert.Equal("Comic: Page " + (page + 1) + "/20", Find<Text>("ComicTitleText").text);
             Find<ComicScreen>("ComicScreen(Clone)").destroyMenu();
-            Assert.Equal(page % 2, EvolutionScreen.adCounter);
+            Assert.Equal((page + 1) % 2, EvolutionScreen.adCounter);
             Assert.Equal(-1, GameController.newComicUnlocked);
         }
         Assert.NotNull(GameObject.Find("UpgradeScreen(Clone)"));
