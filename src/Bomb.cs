@@ -19,7 +19,7 @@ public class Bomb : MonoBehaviour {
         // The flag is set on the referenced explosion before Instantiate, so the clone starts with
         // it set. The reference itself keeps the flag afterwards.
         explosion.GetComponent<Explosion>().bombExplosion = true;
-        var exp = Instantiate(explosion, new Vector3(transform.position.x, transform.position.y, -4), Quaternion.identity);
+        Instantiate(explosion, new Vector3(transform.position.x, transform.position.y, -4), Quaternion.identity);
 
         Destroy(gameObject);
     }

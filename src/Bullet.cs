@@ -61,7 +61,7 @@ public class Bullet : MonoBehaviour
         // runs once it passes timeToDie (3 by default).
         if (dieTimer >= 0)
         {
-            dieTimer += 1 * Time.deltaTime;
+            dieTimer += Time.deltaTime;
         }
 
         if (dieTimer > timeToDie)

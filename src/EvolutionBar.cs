@@ -28,7 +28,7 @@ public class EvolutionBar : MonoBehaviour {
         // here sets the color back.
         if(GameStats.maxWorld <= GameController.world)
         {
-            toadOnBar.GetComponent<RawImage>().color = Color.black;
+            toadOnBar.color = Color.black;
         }
 
     }

@@ -16,7 +16,7 @@ public class LoadingScreen : MonoBehaviour {
     void Update () {
         if (loadTimer >= 0)
         {
-            loadTimer += 1 * Time.deltaTime;
+            loadTimer += Time.deltaTime;
             if (loadTimer > loadTime)
             {
                 loadTimer = -1;

@@ -317,15 +317,13 @@ public class Test : MonoBehaviour
 
     public void OpenLeadeboard()
     {
-        string url = "http://steamcommunity.com/stats/YOUR_APP_ID/leaderboards";
-        SteamFriends.ActivateGameOverlayToWebPage(url);
+        SteamFriends.ActivateGameOverlayToWebPage("http://steamcommunity.com/stats/YOUR_APP_ID/leaderboards");
     }
 
     public void OpenAchievement()
     {
         // "Achievements" is the overlay dialog name passed to ActivateGameOverlay.
-        string url = "Achievements";
-        SteamFriends.ActivateGameOverlay(url);
+        SteamFriends.ActivateGameOverlay("Achievements");
     }
 
 
