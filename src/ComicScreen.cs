@@ -111,16 +111,16 @@ public class ComicScreen : MonoBehaviour {
             saveComicData();
             // The whole story counts only when all 20 slots are set. The FindWholeStoryAchieved
             // pref stops the achievement from firing twice.
-            bool b = true;
+            bool allUnlocked = true;
             for (int j = 0; j < comicsUnlocked.Length; j++)
             {
                 if (!comicsUnlocked[j])
                 {
-                    b = false;
+                    allUnlocked = false;
                 }
             }
        
-            if (b)
+            if (allUnlocked)
             {
 
 

@@ -330,11 +330,11 @@ public class Test : MonoBehaviour
     /// <summary>
     /// Scans Test.instance's list, not this object's. Every entry with a matching ID is unlocked.
     /// </summary>
-    public void CheckAndUnlockAchievement(Test.Achievement temp)
+    public void CheckAndUnlockAchievement(Test.Achievement achievementID)
     {
         foreach (Achievement_t achievement in Test.instance.m_Achievements)
         {
-            if (achievement.m_eAchievementID == temp)
+            if (achievement.m_eAchievementID == achievementID)
             {
                 UnlockAchievement(achievement);
             }
