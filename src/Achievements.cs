@@ -3,8 +3,8 @@ using UnityEngine.UI;
 
 
 /// <summary>
-/// Name, description and ID at the same index describe one achievement. achievementsUnlocked must
-/// match that length, 24.
+/// Name, description and ID at the same index describe one achievement. achievementsUnlocked takes
+/// the IDs' length, 24.
 /// </summary>
 public class Achievements : MonoBehaviour {
 
@@ -39,7 +39,7 @@ public class Achievements : MonoBehaviour {
     /// <summary>
     /// Session copy of the unlock state, filled by loadAchievementData.
     /// </summary>
-    public static bool[] achievementsUnlocked= new bool[24];
+    public static bool[] achievementsUnlocked= new bool[achievementIDs.Length];
 	// Use this for initialization
 	void Start () {
 	
